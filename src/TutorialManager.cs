@@ -1,0 +1,14 @@
+public class TutorialManager : SingeltonBase<TutorialManager>
+{
+    public enum TutorialStates
+    {
+        INTRO
+    }
+
+    public TutorialStates currentState;
+
+    public void ChangeState(TutorialStates state)
+    {
+        currentState = state;
+    }
+}
