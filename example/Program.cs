@@ -35,14 +35,20 @@ static class Program
                 continue;
             }
             Console.WriteLine("> " + line.Trim());
-            if (Do(scene, words))
+            try
             {
-                Print(scene, shown);
+                if (!Do(scene, words))
+                {
+                    Console.WriteLine(usage);
+                    continue;
+                }
             }
-            else
+            catch (Exception exception)
             {
-                Console.WriteLine(usage);
+                // As the engine does: the script's exception is logged and the game goes on.
+                Console.WriteLine("  exception: " + exception.GetType().Name + " " + exception.Message);
             }
+            Print(scene, shown);
         }
         return 0;
     }
