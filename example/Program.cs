@@ -63,17 +63,13 @@ static class Program
             case "state" when Enum.TryParse(argument, out LevelHandler.LevelState state) && Enum.IsDefined(state) && !char.IsDigit(argument[0]):
                 SingeltonBase<LevelHandler>.Instance.SetCurrentLevelState(state);
                 break;
-            case "spot" when argument != null && scene.backDetectors.ContainsKey(argument):
-                // The physics engine's trigger messages, sent to the live stopper only if it is active.
-                if (scene.ActiveCarStopper().gameObject.activeInHierarchy && scene.backDetectors[argument].gameObject.activeInHierarchy)
+            case "spot" or "leave" when argument != null && scene.backDetectors.ContainsKey(argument):
+                // The physics engine's trigger message, sent only while the stopper and the car are there.
+                Collider detector = scene.backDetectors[argument];
+                GameObject stopper = scene.ActiveCarStopper().gameObject;
+                if (stopper.activeInHierarchy && detector.gameObject.activeInHierarchy)
                 {
-                    scene.ActiveCarStopper().gameObject.SendMessage("OnTriggerEnter", scene.backDetectors[argument]);
-                }
-                break;
-            case "leave" when argument != null && scene.backDetectors.ContainsKey(argument):
-                if (scene.ActiveCarStopper().gameObject.activeInHierarchy && scene.backDetectors[argument].gameObject.activeInHierarchy)
-                {
-                    scene.ActiveCarStopper().gameObject.SendMessage("OnTriggerExit", scene.backDetectors[argument]);
+                    stopper.SendMessage(words[0] == "spot" ? "OnTriggerEnter" : "OnTriggerExit", detector);
                 }
                 break;
             case "checkpoint" when argument == null:
@@ -126,6 +122,7 @@ static class Program
             ["map"] = "indicator on " + (MapBusIndicator.instance.target ? MapBusIndicator.instance.target.name : "nothing") + (scene.map.activeSelf ? "" : ", map hidden")
                 + string.Concat(markers.Where(marker => marker.target && marker.gameObject.activeInHierarchy).Select(marker => ", " + marker.name + " marks " + marker.target.name)),
             ["traffic"] = scene.trafficCars.activeSelf ? "on" : "off",
+            ["buy dialog"] = scene.buyDialog ? "open" : "closed",
             ["race"] = raceCars.Length == 0 ? "none" : $"can race {IRDSStatistics.canRace}, thief car health {LevelHandler.thiefCarHealth}, "
                 + string.Join("; ", raceCars.Select(car => car.name + " " + car.GetComponent<IRDSCarControllerAI>().speedRestriction)),
         };
