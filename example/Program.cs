@@ -116,8 +116,8 @@ static class Program
                 .Where(button => button.activeSelf).Select(button => button.name + (button == hud.stopCarButton && hud.carToStop ? " (" + hud.carToStop.name + ")" : ""))),
             ["objectives"] = (scene.objectives.objectivesLabel.text ?? "").Replace("\n", " | "),
             ["chase"] = LevelHandler.isToChaseSpecificCar ? (finder.getChasedCarName() ?? "no such car") + (finder.carArrow.activeSelf ? ", arrow shown" : "") : "any car",
-            ["panel"] = scene.policeCar.GetComponent<WheelControllerGenericNew>().levelCompletePanel.activeSelf ? "LEVEL COMPLETE"
-                : scene.policeCar.GetComponent<WheelControllerGenericNew>().levelFailedPanel.activeSelf ? "LEVEL FAILED" : "none",
+            ["panel"] = WheelControllerGenericNew.instance.levelCompletePanel.activeSelf ? "LEVEL COMPLETE"
+                : WheelControllerGenericNew.instance.levelFailedPanel.activeSelf ? "LEVEL FAILED" : "none",
             ["animations"] = "officer " + (scene.policeMan.GetComponent<Animator>().playing ?? "none") + ", driver " + (scene.driver.GetComponent<Animator>().playing ?? "none"),
             ["map"] = "indicator on " + (MapBusIndicator.instance.target ? MapBusIndicator.instance.target.name : "nothing") + (scene.map.activeSelf ? "" : ", map hidden")
                 + string.Concat(markers.Where(marker => marker.target && marker.gameObject.activeInHierarchy).Select(marker => ", " + marker.name + " marks " + marker.target.name)),
