@@ -22,9 +22,12 @@ public class DriverManager : MonoBehaviour
         GetComponent<Animator>().Play("HandsUp");
     }
 
+    /// <summary>
+    /// The driver is released and leaves the scene.
+    /// </summary>
     public void LetGoDriver()
     {
-        GetComponent<Animator>().Play("LetGo");
+        HideDriver();
     }
 
     /// <summary>

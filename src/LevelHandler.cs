@@ -88,8 +88,8 @@ public class LevelHandler : SingeltonBase<LevelHandler>
 	public HUDMenuEventListner hud;
 
 	/// <summary>
-	/// Static, and written on every ENTERCAR of the smuggler-chase levels: 50, 100, 110, 160, 140,
-	/// 200, 160, 240 and 250 by level. Level 6 sets it to 0.
+	/// Static, and written on every ENTERCAR of the smuggler-chase levels: 50, 100, 160, 110, 140,
+	/// 200, 160, 240 and 250 for levels 5, 7, 11, 13, 16, 17, 18, 22 and 23. Level 6 sets it to 0.
 	/// </summary>
 	public static float thiefCarHealth;
 
@@ -638,7 +638,12 @@ public class LevelHandler : SingeltonBase<LevelHandler>
 						if (!isLevelRespawn)
 						{
 							player.trafficSpawner.gameObject.SetActive(false);
-							GameObject.Find("TrafficCarsContainer").SetActive(false);
+							// The container is already off when the block runs again after the kill, and
+							// GameObject.Find sees active objects only.
+							if (GameObject.Find("TrafficCarsContainer"))
+							{
+								GameObject.Find("TrafficCarsContainer").SetActive(false);
+							}
 
 							Instantiate(Resources.Load("iRDSLevels/iRds_Level2"), new Vector3(0, 0, 0), Quaternion.identity);
 

@@ -66,6 +66,7 @@ public class JobTests : SceneTest
         Assert.True(scene.policeMan.activeSelf);
         Wait(2);
         Assert.False(scene.policeMan.activeSelf);
+        Assert.False(scene.driver.gameObject.activeSelf);
     }
 
     [Fact]

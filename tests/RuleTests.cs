@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -128,12 +127,15 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void LevelSevenRunsItsSpawnBlockAgainAfterTheKillWhereTheTrafficContainerIsNoLongerFound()
+    public void LevelSevenSpawnsItsSmugglerAgainWhenTheOfficerGetsBackInAfterTheKill()
     {
         Load(7);
-        Set(ENTERCAR, ENEMYDESTROYED);
+        Set(ENTERCAR, ENEMYDESTROYED, EXITCAR);
         Assert.False(IRDSStatistics.canRace);
-        Assert.Throws<NullReferenceException>(() => scene.levelHandler.SetCurrentLevelState(ENTERCAR));
+        Set(ENTERCAR);
+        Assert.False(playerManager.isPoliceManActive);
+        Assert.True(IRDSStatistics.canRace);
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Player").Length);
     }
 
     [Fact]
