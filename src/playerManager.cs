@@ -89,7 +89,7 @@ public class playerManager : MonoBehaviour {
             go.SetActive(false);
         }
 
-		VehicleCamera vehicleCamera = (VehicleCamera)Camera.main.GetComponent<VehicleCamera>();
+		VehicleCamera vehicleCamera = Camera.main.GetComponent<VehicleCamera>();
 		policeCar = vehicleCamera.target;
         //Got target object as Police car. Set rigidbody of Police car
         policeCar.transform.root.GetComponent<WheelControllerGenericNew>().RigidBodyPause(true);
@@ -143,7 +143,7 @@ public class playerManager : MonoBehaviour {
             go.SetActive(false);
         }
 
-        VehicleCamera vehicleCamera = (VehicleCamera)Camera.main.GetComponent<VehicleCamera>();
+        VehicleCamera vehicleCamera = Camera.main.GetComponent<VehicleCamera>();
         policeCar = vehicleCamera.target;
 
         //Got target object as Police car. Set rigidbody of Police car
@@ -187,7 +187,7 @@ public class playerManager : MonoBehaviour {
 		trafficSpawner.localPosition = Vector3.zero;
 		trafficSpawner.localEulerAngles = Vector3.zero;
 
-		VehicleCamera vehicleCamera = (VehicleCamera)Camera.main.GetComponent<VehicleCamera>();
+		VehicleCamera vehicleCamera = Camera.main.GetComponent<VehicleCamera>();
         // If policeCar was never set, the camera has not been moved off the car yet, so take its
         // target and leave the camera mode as it is.
         if (policeCar == null)
